@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.IO;						// used to check whether the exe exists
 using System.Diagnostics;				// used to load the exe
+using Debug = UnityEngine.Debug;
 
 
 public class ExeLauncher : MonoBehaviour {

@@ -1,0 +1,3 @@
+public class ComponentMemberList {
+	public string name;
+}

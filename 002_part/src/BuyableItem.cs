@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class BuyableItem : MonoBehaviour {
+	bool isBuying = false;
+
+	public bool IsBuying {
+		get { return isBuying; }
+		set { isBuying = value; }
+	}
+}

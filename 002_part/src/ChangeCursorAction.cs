@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class ChangeCursorAction : MonoBehaviour {
+	public bool deactivated = false;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class FoodManager : MonoBehaviour {
+	public void Clear() {
+		foreach (GameObject food in GameObject.FindGameObjectsWithTag("Food"))
+			Destroy(food);
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SweepingFloorScript : MonoBehaviour {
+	public void Sweep() {
+		animation.Play("sweep");
+	}
+}

@@ -1,0 +1,51 @@
+// The example host: it does the engine's part and no more. It builds the main menu as the engine would load it,
+// builds the scenes that the game loads by name, runs the frames, and takes the player's input from standard input.
+using System;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+
+public static class Program {
+	public static void Main(string[] args) {
+		Application.dataPath = Path.GetFullPath(args.Length > 0 ? args[0] : "Data");
+		Application.persistentDataPath = args.Length > 1 ? Path.GetFullPath(args[1]) : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "CaveGame");
+		Directory.CreateDirectory(Application.persistentDataPath);
+		Host.loadLevel = Scenes.Load;
+		Scenes.Load("MainMenu");
+		string line;
+		while (!Host.quit && (line = Console.ReadLine()) != null) {
+			Console.WriteLine("> " + line);
+			string[] words = line.Trim().Split(' ', 2);
+			string rest = words.Length > 1 ? words[1] : "";
+			GameObject target = GameObject.Find(rest.Split(' ')[0]);
+			switch (words[0]) {
+			case "click":
+			case "send":
+				if (target == null) {
+					Console.WriteLine("Nothing named " + rest.Split(' ')[0] + " is in the scene.");
+					continue;
+				}
+				target.SendMessage(words[0] == "click" ? "OnMouseDown" : rest.Split(' ')[1], words[0] == "click" ? SendMessageOptions.DontRequireReceiver : SendMessageOptions.RequireReceiver);
+				break;
+			case "type":
+				UITextField field = UIManager.instance.FocusObject as UITextField;
+				if (field != null)
+					field.Type(rest);
+				break;
+			case "key":
+				Host.Press(rest);
+				break;
+			case "wait":
+				Host.Run(float.Parse(rest, CultureInfo.InvariantCulture));
+				continue;
+			case "quit":
+				Application.Quit();
+				continue;
+			default:
+				Console.WriteLine("Commands: click OBJECT, send OBJECT METHOD, type TEXT, key BUTTON, wait SECONDS, quit");
+				continue;
+			}
+			Host.Frame();
+		}
+	}
+}
