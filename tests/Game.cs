@@ -17,6 +17,7 @@ public abstract class Game : IDisposable {
 		string temp = Directory.CreateTempSubdirectory("cave").FullName;
 		Application.dataPath = Path.Combine(temp, "Data");
 		Application.persistentDataPath = Path.Combine(temp, "Saves");
+		Directory.CreateDirectory(Application.persistentDataPath);
 		Copy(Path.Combine(Root(), "Data"), Application.dataPath);
 		Console.SetOut(output);
 	}
@@ -41,6 +42,23 @@ public abstract class Game : IDisposable {
 			File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
 		foreach (string dir in Directory.GetDirectories(from))
 			Copy(dir, Path.Combine(to, Path.GetFileName(dir)));
+	}
+
+	// The main menu after its splashes, with the player's first profile made.
+	protected void OpenMenu(string profile = "Tester") {
+		Scenes.Load("MainMenu");
+		Host.Run(8);
+		if (profile != null)
+			((UITextField) UIManager.instance.FocusObject).Type(profile);
+	}
+
+	// Start, the intro's Play, and the cave's first frame, as the player goes.
+	protected void EnterCave() {
+		OpenMenu();
+		Find<StartButton>("StartButton").OnClick();
+		Host.Frame();
+		Find<PlayButton>("PlayButton").OnClick();
+		Host.Run(1.2f);
 	}
 
 	protected static T Find<T>(string name) where T : Component {

@@ -3,12 +3,12 @@ using UnityEngine;
 // The player's progress per cave; caves are numbered from 1.
 [RequireComponent (typeof (GameDataSaver))]
 public class SaveDataContainer : MonoBehaviour {
-	public bool[] inCave = new bool[4];
-	public bool[] dayInCave = new bool[4];
-	public bool[] caveFinished = new bool[4];
-	public int[] daysElapsedInCave = new int[4];
-	public int[] daysToFinishCave = new int[4];
-	public float[] progressInCave = new float[4];
+	public bool[] inCave = new bool[5];
+	public bool[] dayInCave = new bool[5];
+	public bool[] caveFinished = new bool[5];
+	public int[] daysElapsedInCave = new int[5];
+	public int[] daysToFinishCave = new int[5];
+	public float[] progressInCave = new float[5];
 	public int lastCave = 1;
 
 	static SaveDataContainer instance = null;

@@ -60,6 +60,8 @@ public class SplashLoaderPx : MonoBehaviour {
         }
 
         displayer.AllSplashesLoaded = true;     // AllSplashesLoaded can be also overriden by user if he wants the splashes to load endlessly
+        if (firstSplash)
+            displayer.StartDisplayingSplashes();   // no splash loaded: the displayer still opens the menu
     }
 
     private FileInfo FindFileInfo( string fileName, FileInfo[] files ) {
