@@ -17,15 +17,19 @@ public static class Program {
 			Console.WriteLine("> " + line);
 			string[] words = line.Trim().Split(' ', 2);
 			string rest = words.Length > 1 ? words[1] : "";
-			GameObject target = GameObject.Find(rest.Split(' ')[0]);
 			switch (words[0]) {
 			case "click":
 			case "send":
+				string[] parts = rest.Split(' ');
+				GameObject target = GameObject.Find(parts[0]);
 				if (target == null) {
-					Console.WriteLine("Nothing named " + rest.Split(' ')[0] + " is in the scene.");
+					Console.WriteLine("Nothing named " + parts[0] + " is in the scene.");
 					continue;
 				}
-				target.SendMessage(words[0] == "click" ? "OnMouseDown" : rest.Split(' ')[1], words[0] == "click" ? SendMessageOptions.DontRequireReceiver : SendMessageOptions.RequireReceiver);
+				if (words[0] == "click")
+					target.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+				else
+					target.SendMessage(parts[1], SendMessageOptions.RequireReceiver);
 				break;
 			case "type":
 				UITextField field = UIManager.instance.FocusObject as UITextField;
