@@ -20,6 +20,7 @@ public static class Program {
 			switch (words[0]) {
 			case "click":
 			case "send":
+			case "set":
 				string[] parts = rest.Split(' ');
 				GameObject target = GameObject.Find(parts[0]);
 				if (target == null) {
@@ -28,13 +29,17 @@ public static class Program {
 				}
 				if (words[0] == "click")
 					target.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
-				else
+				else if (words[0] == "send")
 					target.SendMessage(parts[1], SendMessageOptions.RequireReceiver);
+				else
+					Set(target, parts[1]);
 				break;
 			case "type":
 				UITextField field = UIManager.instance.FocusObject as UITextField;
-				if (field != null)
+				if (field != null && field.gameObject.active)
 					field.Type(rest);
+				else
+					Console.WriteLine("No text field is open.");
 				break;
 			case "key":
 				Host.Press(rest);
@@ -46,10 +51,26 @@ public static class Program {
 				Application.Quit();
 				continue;
 			default:
-				Console.WriteLine("Commands: click OBJECT, send OBJECT METHOD, type TEXT, key BUTTON, wait SECONDS, quit");
+				Console.WriteLine("Commands: click OBJECT, send OBJECT METHOD, set CONTROL VALUE, type TEXT, key BUTTON, wait SECONDS, quit");
 				continue;
 			}
 			Host.Frame();
 		}
+	}
+
+	// What the player's mouse does to a control: a slider moved to the value, a toggle switched to the state,
+	// a list's item of that index selected.
+	static void Set(GameObject control, string value) {
+		UISlider slider = control.GetComponent<UISlider>();
+		UIStateToggleBtn toggle = control.GetComponent<UIStateToggleBtn>();
+		UIScrollList list = control.GetComponent<UIScrollList>();
+		if (slider != null)
+			slider.Value = float.Parse(value, CultureInfo.InvariantCulture);
+		else if (toggle != null)
+			toggle.SetToggleState(int.Parse(value));
+		else if (list != null)
+			list.SetSelectedItem(int.Parse(value));
+		else
+			Console.WriteLine(control.name + " is no slider, toggle or list.");
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for the EZ GUI controls that the menu uses, written from the game's calls to them. The host types
-// into the focused text field and commits it, as a player would.
+// into the focused text field and commits it, and sets sliders, toggles and lists, as a player would. Text,
+// values, states and selected items are printed when they are set.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -18,7 +19,12 @@ public class SpriteText : MonoBehaviour {
 }
 
 public class UISlider : MonoBehaviour {
-	public float Value { get; set; }
+	float value;
+
+	public float Value {
+		get { return value; }
+		set { this.value = value; Debug.Log("Value on " + name + ": " + value); }
+	}
 }
 
 public class UIStateToggleBtn : MonoBehaviour {
@@ -26,6 +32,7 @@ public class UIStateToggleBtn : MonoBehaviour {
 
 	public void SetToggleState(int state) {
 		StateNum = state;
+		Debug.Log("State on " + name + ": " + state);
 	}
 }
 
@@ -74,6 +81,7 @@ public class UIScrollList : MonoBehaviour {
 
 	public void SetSelectedItem(int index) {
 		SelectedItem = items[index];
+		Debug.Log("Selected on " + name + ": " + SelectedItem.Text);
 	}
 }
 

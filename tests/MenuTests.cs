@@ -228,9 +228,9 @@ public class MenuTests : Game {
 	[InlineData(false)]
 	[UnsupportedOSPlatform("windows")]
 	public void ExeRunsAtQuitOrIsNotFound(bool present) {
-		string exe = Data("launcher/launcher.sh");
+		string exe = Data("../stubs/launcher.sh");
 		if (present) {
-			Directory.CreateDirectory(Data("launcher"));
+			Directory.CreateDirectory(Data("../stubs"));
 			File.WriteAllText(exe, "#!/bin/sh\ntouch \"$0.ran\"\n");
 			File.SetUnixFileMode(exe, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
 		}
