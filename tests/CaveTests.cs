@@ -78,6 +78,11 @@ public class CaveTests : Game {
 		Assert.True(nights == 1 && On("DuskGui"));
 		Host.Run(10.1f);
 		Assert.Equal(2, nights);
+		Object.Destroy(GameObject.Find("HeroManager"));
+		Host.Frame();
+		game.StartDay();
+		Host.Frame();
+		Assert.True(game.IsDay && days == 2);
 	}
 
 	[Theory]

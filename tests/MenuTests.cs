@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Runtime.Versioning;
 using System.Text.RegularExpressions;
@@ -188,7 +189,10 @@ public class MenuTests : Game {
 	[Fact]
 	public void LogoSizedFromImageSwapsFacesAndClicks() {
 		Misc("logoScaleMultiplier", "0.05");
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		OpenMenu(null);
+		CultureInfo.CurrentCulture = culture;
 		ExternalImageButton logo = Find<ExternalImageButton>("Logo");
 		Assert.Equal(new Vector3(-10, -5, 0.1f), logo.transform.localScale);
 		Assert.Equal(new Vector3(-5, -2.5f, 0), logo.transform.position);

@@ -27,6 +27,7 @@ public class AudioManager : MonoBehaviour {
 	private int actualMusicIndex = -1;
 	public bool randomMusicOrder = false;
 	private bool playing = false;
+	private int musicLoop = 0;
 	
 	public AudioSource ButtonClick {
 		get { return buttonClick; }
@@ -124,15 +125,15 @@ public class AudioManager : MonoBehaviour {
 	
 	public void StartPlayingMusic() {
 		playing = true;
-		StartCoroutine(StartPlayingMusicCoroutine());
+		StartCoroutine(StartPlayingMusicCoroutine(++musicLoop));
 	}
 	
 	/// <summary>
-	/// Loops one track after another while playing is true, waiting out each clip's length before
-	/// choosing the next.
+	/// Loops one track after another while playing is true and no later call has started another
+	/// loop, waiting out each clip's length before choosing the next.
 	/// </summary>
-	IEnumerator StartPlayingMusicCoroutine() {
-		while(playing) {
+	IEnumerator StartPlayingMusicCoroutine(int loop) {
+		while(playing && loop == musicLoop) {
 		    actualMusicIndex = GetNextMusicIndex();
 			Music.clip = musics[actualMusicIndex];
 			Music.Play();
@@ -145,7 +146,7 @@ public class AudioManager : MonoBehaviour {
 	
 	/// <summary>
 	/// Clearing the flag only stops the loop after its current wait ends; calling StartPlayingMusic
-	/// again in that window runs a second loop alongside the first.
+	/// again in that window starts a new loop, and the old one ends at its wait.
 	/// </summary>
 	public void StopMusic() {
 		playing = false;

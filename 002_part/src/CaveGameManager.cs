@@ -61,7 +61,7 @@ public class CaveGameManager : MonoBehaviour {
 		Managers.Objects.DragonManager.NightStarted();
 		Managers.Objects.CreatureManager.NightStarted();
 	 
-		// HeroManager can be absent at night, but StartDayCoroutine calls it without this check.
+		// HeroManager can be absent, at night as by day.
 		if (Managers.Objects.HeroManager != null)
 			Managers.Objects.HeroManager.NightStarted();
 		
@@ -114,7 +114,8 @@ public class CaveGameManager : MonoBehaviour {
 
 		Managers.Gui.DayStarted();
 		Managers.Objects.DragonManager.DayStarted();
-		Managers.Objects.HeroManager.DayStarted();
+		if (Managers.Objects.HeroManager != null)
+			Managers.Objects.HeroManager.DayStarted();
 		Managers.Objects.CreatureManager.DayStarted();
 
 		if (Managers.Objects.Chef != null)

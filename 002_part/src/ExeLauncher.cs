@@ -28,6 +28,8 @@ public class ExeLauncher : MonoBehaviour {
 		
         // The process is started without waiting for it to finish.
         p.Start(); 		// start() actually launches the exe
+		// Frees this handle on the process; the program itself goes on running.
+		p.Dispose();
     }
 
     /// <summary>

@@ -28,9 +28,8 @@ public class ExternalImageButton : MonoBehaviour {
             clickTarget = this.gameObject;
         }
 
-        // Parsed with the current culture, so a decimal comma or point in the setting must match
-        // it; a missing key throws here.
-        scaleMultiplier = float.Parse(MiscLoader.Instance.GetLocalizedValue("logoScaleMultiplier"));;
+        // The setting holds a decimal point whatever the machine's culture; a missing key throws here.
+        scaleMultiplier = float.Parse(MiscLoader.Instance.GetLocalizedValue("logoScaleMultiplier"), System.Globalization.CultureInfo.InvariantCulture);;
 
         normalImagePath = MiscLoader.Instance.GetLocalizedValue("logoImage_normal");            // path of the image for normal state
         hoveredImagePath = MiscLoader.Instance.GetLocalizedValue("logoImage_hovered");          // path of the image for hover state

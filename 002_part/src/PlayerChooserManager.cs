@@ -153,6 +153,8 @@ public class PlayerChooserManager : MonoBehaviour {
 	/// default. An empty list selects nothing.
 	/// </summary>
 	private void RefillPlayerList(int selectProfile) {
+		bool chooserShown = playerChooser.active;
+		
 		if(playerList.Count > 0) {
 			playerList.ClearList(true);
 		}
@@ -167,7 +169,7 @@ public class PlayerChooserManager : MonoBehaviour {
 		
 		// Filling the list can turn the chooser on, so it is hidden again when it was hidden
 		// before.
-		if(!playerChooser.active) {
+		if(!chooserShown) {
 			HidePlayerChooser();
 		}
 	}
