@@ -75,7 +75,7 @@ public class CreatureManager : MonoBehaviour {
 	/// </summary>
 	public GnomeCoordinator GetNonEngagedGnome() {
 		foreach (GameObject creature in creatures) {
-		  GnomeCoordinator gnome = creature.GetComponent<GnomeCoordinator>() as GnomeCoordinator ;
+		  GnomeCoordinator gnome = creature.GetComponent<GnomeCoordinator>();
 		  if (gnome != null && !gnome.Engaged)
 			return gnome;
 		}

@@ -55,8 +55,7 @@ public class Options : MonoBehaviour {
 		Settings.Instance.Save();
 		
 		AudioMMManager.GetInstance().ApplySettings();
-		GraphicsSettingsNew graphicsSettings = GraphicsSettingsNew.GetInstance() as GraphicsSettingsNew;
-		graphicsSettings.ApplySettings();
+		GraphicsSettingsNew.GetInstance().ApplySettings();
 	}
 	
 	public void BackButtonClicked() {
