@@ -29,7 +29,7 @@ public class ExternalImageButton : MonoBehaviour {
         }
 
         // The setting holds a decimal point whatever the machine's culture; a missing key throws here.
-        scaleMultiplier = float.Parse(MiscLoader.Instance.GetLocalizedValue("logoScaleMultiplier"), System.Globalization.CultureInfo.InvariantCulture);;
+        scaleMultiplier = float.Parse(MiscLoader.Instance.GetLocalizedValue("logoScaleMultiplier"), System.Globalization.CultureInfo.InvariantCulture);
 
         normalImagePath = MiscLoader.Instance.GetLocalizedValue("logoImage_normal");            // path of the image for normal state
         hoveredImagePath = MiscLoader.Instance.GetLocalizedValue("logoImage_hovered");          // path of the image for hover state
@@ -46,8 +46,7 @@ public class ExternalImageButton : MonoBehaviour {
         if( !File.Exists(Application.dataPath + "/" + normalImagePath) ) {
             Debug.Log("Normal image missing. Destroying itself");
             Destroy(this.gameObject);
-            // Destroy takes effect at frame end and this yield does not stop the coroutine, so the
-            // steps below still run once.
+            // Destroy takes effect at frame end; the coroutine stops with its object at this yield.
             yield return 0;
         }
 
